@@ -15,6 +15,7 @@ namespace Datenzugriff.Migrations
                     {
                         ID = c.Int(nullable: false, identity: true),
                         Veranstaltung_ID = c.Int(nullable: false),
+                        Anrede = c.Int(nullable: false),
                         Name = c.String(),
                         EMail = c.String(),
                         Geburtstag = c.DateTime(nullable: false),
@@ -31,7 +32,7 @@ namespace Datenzugriff.Migrations
                 c => new
                     {
                         ID = c.Int(nullable: false, identity: true),
-                        Bezeichnung = c.String(),
+                        Name = c.String(),
                     })
                 .PrimaryKey(t => t.ID);
         }
