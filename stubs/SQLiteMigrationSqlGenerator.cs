@@ -37,6 +37,7 @@ namespace Stubs
                     teile.AddRange(operationen.OfType<AddForeignKeyOperation>().Where(f => f.DependentTable == t.Name)
                         .Select(f => "FOREIGN KEY (" + Namen(f.DependentColumns) + ") REFERENCES " + Name(f.PrincipalTable) + " (" + Namen(f.PrincipalColumns) + ")"));
                     return new[] { "CREATE TABLE " + Name(t.Name) + " (" + string.Join(", ", teile) + ")" };
+                // Added inline above; a key that is dropped goes with its table.
                 case AddForeignKeyOperation _:
                 case DropForeignKeyOperation _:
                     return new string[0];
