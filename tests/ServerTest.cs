@@ -64,7 +64,7 @@ namespace Tests
                 Assert.Equal("Start...", ausgabe[0]);
                 Assert.Equal(string.Format("Veranstaltung 1: Sommerfest am {0}:", Datenbank.Datum), ausgabe[2]);
                 Assert.Equal(new[] { "Teilnehmer 1: Hans Meier", "Teilnehmer 2: Eva Roth" }, ausgabe.Skip(3).Take(2));
-                Assert.Contains("<ID>4</ID><Name>Ina Wolf</Name><Veranstaltung", ausgabe[5]);
+                Assert.Contains("<Geburtstag>1996-07-01T18:00:00</Geburtstag><ID>4</ID><Name>Ina Wolf</Name><Veranstaltung", ausgabe[5]);
                 Assert.Contains("<ID>1</ID><Name>Sommerfest</Name>", ausgabe[5]);
             }
             Assert.Equal(1, VeranstaltungVon(4));

@@ -51,10 +51,7 @@ namespace Modell
 
     private DateTime? _Geburtstag;
 
-    /// <summary>
-    /// Without DataMember, the birthday is not serialized and arrives as null on the receiving
-    /// side.
-    /// </summary>
+    [DataMember]
     [DisplayFormat(DataFormatString = "{0:dd.MMM.yyyy}", ApplyFormatInEditMode = true)]
     [DataType(DataType.Date)]
     public DateTime? Geburtstag
