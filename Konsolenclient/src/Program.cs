@@ -21,14 +21,14 @@ namespace Konsolenclient
             Console.ReadLine();
         }
         //Asynchroner Aufruf: Veranstaltung und Teilnehmer laden, dann Teilnehmer anmelden
-        public static async void LadeUndErgaenzeTeilnehmer(int veranstaltungdId, int TeilnehmerID)
+        public static async void LadeUndErgaenzeTeilnehmer(int veranstaltungId, int TeilnehmerID)
         {
             //Url der WebAPI
             string url = "http://server/api/VeranstaltungAPI/";
             //Erstmal die Rest bausteine zusammen bauen
-            string urlA = url + veranstaltungdId;
+            string urlVeranstaltung = url + veranstaltungId;
             //Url für die Teilnehmer der Veranstaltung
-            string urlTeilnehmer = urlA + "/Teilnehmer";
+            string urlTeilnehmer = urlVeranstaltung + "/Teilnehmer";
 
             String anmeldenTeilnehmerUrl = urlTeilnehmer + "/" + TeilnehmerID ;
             //Client anlegen in dem wir dann unsere Aufrufe versenden 
@@ -39,31 +39,31 @@ namespace Konsolenclient
 
                 // The Accept header asks the server for XML. ReadAsAsync then picks the formatter
                 // from the response content type.
-                HttpResponseMessage response = await client.GetAsync(urlA);
+                HttpResponseMessage response = await client.GetAsync(urlVeranstaltung);
                 //Await/Async = Asynchronen aufruf des Servers um während der Zeit andere Aufgaben auszuführen
                 Veranstaltung veranstaltung = await response.Content.ReadAsAsync<Veranstaltung>();
 
                 Console.WriteLine("Veranstaltung {0}: {1} am {2}:", veranstaltung.ID, veranstaltung.Name, veranstaltung.Datum);
 
                 //Alle Teilnehmer der Veranstaltung einzeln durchgehen
-                HttpResponseMessage responseAnmeldung = await client.GetAsync(urlTeilnehmer);
+                HttpResponseMessage responseTeilnehmer = await client.GetAsync(urlTeilnehmer);
 
                 // The list is read before registering, so participant 4 does not appear in it yet.
-                IEnumerable<Teilnehmer> teilnehmerAnmeldung = await responseAnmeldung.Content.ReadAsAsync<IEnumerable<Teilnehmer>>();
-                foreach (Teilnehmer l in teilnehmerAnmeldung)
+                IEnumerable<Teilnehmer> teilnehmerliste = await responseTeilnehmer.Content.ReadAsAsync<IEnumerable<Teilnehmer>>();
+                foreach (Teilnehmer teilnehmer in teilnehmerliste)
                 {
-                    Console.WriteLine("Teilnehmer {0}: {1}", l.ID, l.Name);
+                    Console.WriteLine("Teilnehmer {0}: {1}", teilnehmer.ID, teilnehmer.Name);
                 }
                 //HttpContent senden => in dem Fall ist der String leer
                 HttpContent anmeldung = new StringContent("");
                 //Teilnehmer bei der Veranstaltung anmelden
-                HttpResponseMessage r = await client.PostAsync(anmeldenTeilnehmerUrl, anmeldung);
+                HttpResponseMessage responseAnmeldung = await client.PostAsync(anmeldenTeilnehmerUrl, anmeldung);
 
                 //Antwort des Servers zur Anmeldung
-                string Veranstallungsteilnehmer = await r.Content.ReadAsStringAsync();
+                string veranstaltungsteilnehmer = await responseAnmeldung.Content.ReadAsStringAsync();
 
                 // The raw response body is printed whatever the status code is.
-                Console.WriteLine(Veranstallungsteilnehmer);
+                Console.WriteLine(veranstaltungsteilnehmer);
             }
         }
     }
